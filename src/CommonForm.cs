@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
-using AllaVik.Business.Controls;
-using AllaVik.Business.Tools;
+using ClipExtractor.Business.Controls;
+using ClipExtractor.Business.Tools;
 
 namespace YoutubeGrabber
 {

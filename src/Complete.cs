@@ -5,7 +5,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using YoutubeGrabber.Trial;
-using AllaVik.Business.Taf;
+using ClipExtractor.Business.Taf;
 using RingtoneMaker;
 using ErrorHandler;
 
@@ -32,7 +32,7 @@ namespace YoutubeGrabber
         private PictureBox makeRingtonePicture;
         private PictureBox openVideoPicture;
         private LinkLabel buyLink;
-        private AllaVik.Business.Controls.BlinkableLinkLabel enterCodeLinkLabel;
+        private ClipExtractor.Business.Controls.BlinkableLinkLabel enterCodeLinkLabel;
 
         public Complete(string outputFile, string linkToMovie)
         {
@@ -94,6 +94,7 @@ namespace YoutubeGrabber
 
         private void EmailVideoClickHandler(object sender, LinkLabelLinkClickedEventArgs e)
         {
+            OpenMailClient(GetMailingString());
         }
 
         private void OpenMailClient(string mailingString)
@@ -220,7 +221,7 @@ namespace YoutubeGrabber
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.openVideoPicture = new System.Windows.Forms.PictureBox();
             this.buyLink = new System.Windows.Forms.LinkLabel();
-            this.enterCodeLinkLabel = new AllaVik.Business.Controls.BlinkableLinkLabel();
+            this.enterCodeLinkLabel = new ClipExtractor.Business.Controls.BlinkableLinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.makeRingtonePicture)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.startNewPicture)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();

@@ -175,6 +175,7 @@ namespace YoutubeGrabber
             {
                 ExtendedFinder movieFinder = new ExtendedFinder(true, false);
                 movieFinder.MovieFound += this.FinderMovieFound;
+                if (hdIfPossible) movieFinder.SelectResolution = this.SelectResolutionHandler;
 
                 movieFinder.FindByUrl(url);
             }

@@ -39,7 +39,6 @@ namespace YoutubeGrabber
             Application.SetCompatibleTextRenderingDefault(false);
 			
             Application.ThreadException += new ThreadExceptionEventHandler(ThreadExceptionHandler);
-            Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 
            
             string ffUrl = "";

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MovieFinder.ExtendedFinder;
+using Resolution = MovieFinder.ExtendedFinder.Resolution;
 using ClipExtractor.Business.Controls;
 
 namespace YoutubeGrabber

@@ -200,9 +200,8 @@ namespace YoutubeGrabber
                 dSettings = new DefaultSettings();
 
             dSettings.DownloadQualityIndex = comboBoxResolution.SelectedIndex;
-            // currentPath is stored, not the text box. Text typed by hand without browsing is not
-            // saved.
-            dSettings.DownloadSaveInPath = currentPath;
+            // The folder the box shows is stored, typed by hand or browsed.
+            dSettings.DownloadSaveInPath = textBoxFolder.Text;
             dSettings.DownloadVideoFormatIndex = formatCombo.SelectedIndex;
             dSettings.Culture = Thread.CurrentThread.CurrentUICulture.Name;
 
@@ -255,8 +254,8 @@ namespace YoutubeGrabber
         private void SetFilePathInTextBox(string path)
         {
             textBoxFolder.Text = path;
-            // currentPath mirrors the text box at this point. Later validation and saving read
-            // currentPath.
+            // currentPath mirrors the text box at this point. Validation and saving read the text
+            // box itself.
             currentPath = textBoxFolder.Text;
         }
 
@@ -271,7 +270,7 @@ namespace YoutubeGrabber
 
         private void StartPicture_Click(object sender, EventArgs e)
 		{
-            string folder = currentPath;
+            string folder = textBoxFolder.Text;
             Format format = GetSelectedFormat();
 
             // The checks run in order: address, then folder, then format. The first failure blinks

@@ -66,11 +66,9 @@ namespace YoutubeGrabber.Updates
             if (!File.Exists(fileName))
                 return filesArray;
             StreamReader reader = new StreamReader(fileName);
-            // Read() consumes the first character of each line before ReadLine, so each entry's
-            // first character is dropped.
-            while (reader.Read() > 0)
+            string line;
+            while ((line = reader.ReadLine()) != null)
             {
-                string line = reader.ReadLine();
                 string[] paths = line.Split(';');
                 filesArray.Add(paths);
             }

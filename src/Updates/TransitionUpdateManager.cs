@@ -18,14 +18,14 @@ namespace YoutubeGrabber.Updates
 
 
         /// <summary>
-        /// A setup path file next to the executable is copied into the local data folder; File.Copy
-        /// throws if a copy is already there.
+        /// A setup path file next to the executable is copied into the local data folder, replacing
+        /// a copy left there by a setup that failed to start.
         /// </summary>
         public bool IsThereANewSetup()
         {
             if (File.Exists(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME)))
             {
-                File.Copy(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME), ContainerPath);
+                File.Copy(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME), ContainerPath, true);
                
             }
             if (File.Exists(ContainerPath))

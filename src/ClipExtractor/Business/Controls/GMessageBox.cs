@@ -1,0 +1,41 @@
+using System;
+using System.Configuration;
+using System.Windows.Forms;
+
+namespace ClipExtractor.Business.Controls
+{
+    /// <summary>
+    /// The program's message boxes, shown on the UI thread whichever thread asks.
+    /// </summary>
+    public static class GMessageBox
+    {
+        public enum Result
+        {
+            Yes,
+            No
+        }
+
+        public static void ShowExclamation(string message)
+        {
+            Show(message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
+
+        public static void ShowInfo(string message)
+        {
+            Show(message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public static Result ShowQuestion(string message)
+        {
+            return Show(message, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes ? Result.Yes : Result.No;
+        }
+
+        private static DialogResult Show(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            Form owner = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (owner != null && owner.InvokeRequired)
+                return (DialogResult)owner.Invoke(new Func<string, MessageBoxButtons, MessageBoxIcon, DialogResult>(Show), message, buttons, icon);
+            return MessageBox.Show(message, ConfigurationManager.AppSettings["appName"], buttons, icon);
+        }
+    }
+}
