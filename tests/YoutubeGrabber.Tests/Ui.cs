@@ -1,0 +1,216 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace YoutubeGrabber.Tests
+{
+    /// <summary>
+    /// Drives the program's real screens on one UI thread, as the program's own loop would run
+    /// them, and keeps the program's data in a folder of the test run.
+    /// </summary>
+    public static class Ui
+    {
+        public static readonly string DataHome = Path.Combine(Path.GetTempPath(), "grabber-tests-" + Process.GetCurrentProcess().Id);
+        public static readonly string SiteFolder = Path.Combine(DataHome, "site");
+        private static Form invoker;
+        private static VideoSite.VideoSite site;
+
+        static Ui()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(DataHome, "data"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(DataHome, "config"));
+            Directory.CreateDirectory(SiteFolder);
+            ClipExtractor.Business.Tools.ResourceDispatcher.Current.ResourceFile = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "UI.resources");
+            // The thread may not touch this class's fields while this constructor runs.
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Form form = null;
+            Thread thread = new Thread(delegate()
+            {
+                form = new Form();
+                IntPtr handle = form.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            invoker = form;
+            site = new VideoSite.VideoSite(SiteFolder, System.Configuration.ConfigurationManager.AppSettings["videoSiteAddress"]);
+            site.Start();
+        }
+
+        public static T Run<T>(Func<T> function)
+        {
+            return (T)invoker.Invoke(function);
+        }
+
+        public static void Run(Action action)
+        {
+            invoker.Invoke(action);
+        }
+
+        /// <summary>
+        /// For a click that opens a modal dialog: the UI thread runs it while the test goes on.
+        /// </summary>
+        public static void Post(Action action)
+        {
+            invoker.BeginInvoke(action);
+        }
+
+        /// <summary>
+        /// Opens the main window as Program does, in a trial or an activated copy, on fresh data.
+        /// </summary>
+        public static FormsContainer Open(string url, bool activated, FormsContainer.StartType startType = FormsContainer.StartType.Normal, bool keepData = false)
+        {
+            Run(delegate
+            {
+                if (FormsContainer.Instance != null)
+                    FormsContainer.Instance.Close();
+            });
+            if (!keepData)
+            {
+                if (Directory.Exists(Path.Combine(DataHome, "data")))
+                    Directory.Delete(Path.Combine(DataHome, "data"), true);
+                Registry.CurrentUser.DeleteSubKeyTree("Software\\YoutubeGrabber", false);
+            }
+            Trial.TrialManager.IsActivated = activated;
+            return Run(delegate
+            {
+                FormsContainer.Instance = new FormsContainer(url, startType);
+                FormsContainer.Instance.Show();
+                return FormsContainer.Instance;
+            });
+        }
+
+        /// <summary>
+        /// The screen the window shows now.
+        /// </summary>
+        public static Control Screen()
+        {
+            return Run(() => FormsContainer.Instance.Controls.Cast<Control>().FirstOrDefault(c => c.Visible));
+        }
+
+        public static T WaitForScreen<T>() where T : Control
+        {
+            WaitUntil(() => Screen() is T);
+            return (T)Screen();
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static string Text(object owner, string field)
+        {
+            return Run(() => Get<Control>(owner, field).Text);
+        }
+
+        /// <summary>
+        /// Clicks a control as the user's click would: a link raises LinkClicked, the rest Click.
+        /// </summary>
+        public static void Click(object owner, string field, bool post = false)
+        {
+            Action click = delegate
+            {
+                Control control = owner as Control;
+                if (field != null)
+                    control = Get<Control>(owner, field);
+                LinkLabel link = control as LinkLabel;
+                if (link != null)
+                    Invoke(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+                else
+                    Invoke(control, "OnClick", EventArgs.Empty);
+            };
+            if (post)
+                Post(click);
+            else
+                Run(click);
+        }
+
+        /// <summary>
+        /// Waits for a dialog of the UI thread (the main window aside) and gives it.
+        /// </summary>
+        public static Form WaitForDialog()
+        {
+            Form dialog = null;
+            WaitUntil(() => (dialog = Run(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != FormsContainer.Instance && f != invoker))) != null);
+            return dialog;
+        }
+
+        /// <summary>
+        /// Reads the open message box, answers it with the button of that text, and gives its message.
+        /// </summary>
+        public static string AnswerMessage(string button = "OK")
+        {
+            Form box = WaitForDialog();
+            return Run(delegate
+            {
+                string message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                ((Button[])box.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).First(b => b != null && b.Text.Replace("&", "") == button).PerformClick();
+                return message;
+            });
+        }
+
+        public static void WaitUntil(Func<bool> condition, int seconds = 30)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "Timed out");
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Makes a clip on the stand-in site: a folder with its title and one file a quality.
+        /// </summary>
+        public static string MakeClip(string id, string title, params string[] files)
+        {
+            string folder = Path.Combine(SiteFolder, id);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "title.txt"), title + "\nA test clip");
+            foreach (string file in files)
+            {
+                MakeVideo(Path.Combine(folder, file), 2);
+            }
+            return System.Configuration.ConfigurationManager.AppSettings["videoSiteAddress"] + "/watch?v=" + id;
+        }
+
+        public static void MakeVideo(string file, int seconds, string size = "320x240")
+        {
+            string codec = file.EndsWith(".flv") ? "-c:v flv -c:a libmp3lame -ar 44100" : "-c:v libx264 -preset ultrafast -pix_fmt yuv420p -c:a aac";
+            Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg", "-y -loglevel error -f lavfi -i testsrc=duration=" + seconds + ":size=" + size + ":rate=10 -f lavfi -i sine=duration=" + seconds + " " + codec + " \"" + file + "\"") { UseShellExecute = false });
+            ffmpeg.WaitForExit();
+        }
+
+        /// <summary>
+        /// What ffprobe reads of a file: its duration, and the width and height of its video.
+        /// </summary>
+        public static string Probe(string file, string entries)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("ffprobe", "-v error -show_entries " + entries + " -of csv=p=0 \"" + file + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            Process ffprobe = Process.Start(info);
+            string output = ffprobe.StandardOutput.ReadToEnd().Trim();
+            ffprobe.WaitForExit();
+            return output;
+        }
+
+        private static void Invoke(Control control, string method, EventArgs e)
+        {
+            Type type = control.GetType();
+            while (type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null) == null)
+                type = type.BaseType;
+            type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+    }
+}
