@@ -1,7 +1,8 @@
 // Stand-in: the video site (YouTube) can't be had here. This small HTTP server on this machine
 // serves clips from a folder, one subfolder a clip id: title.txt (the first line the title, the
 // rest the description) and video files named by quality (360p.flv, 720p.mp4, ...).
-// /watch?v=ID answers a page with the clip's player data; /videos/ID/FILE answers the stream.
+// /watch?v=ID answers a page with the clip's player data; /videos/ID/FILE answers the stream, at
+// about 1 MB a second, as a site far away would.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -113,8 +114,11 @@ namespace VideoSite
         {
             response.ContentType = contentType;
             response.ContentLength64 = body.Length;
-            if (withBody)
-                response.OutputStream.Write(body, 0, body.Length);
+            for (int offset = 0; withBody && offset < body.Length; offset += 65536)
+            {
+                response.OutputStream.Write(body, offset, Math.Min(65536, body.Length - offset));
+                Thread.Sleep(50);
+            }
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace YoutubeGrabber.Tests
     {
         public static readonly string DataHome = Path.Combine(Path.GetTempPath(), "grabber-tests-" + Process.GetCurrentProcess().Id);
         public static readonly string SiteFolder = Path.Combine(DataHome, "site");
-        private static Form invoker;
+        private static Control invoker;
         private static VideoSite.VideoSite site;
 
         static Ui()
@@ -28,22 +28,24 @@ namespace YoutubeGrabber.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(DataHome, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(DataHome, "config"));
             Directory.CreateDirectory(SiteFolder);
-            ClipExtractor.Business.Tools.ResourceDispatcher.Current.ResourceFile = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "UI.resources");
-            // The thread may not touch this class's fields while this constructor runs.
+            ClipExtractor.Business.Tools.ResourceDispatcher.Current.ResourceFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UI.resources");
+            // The thread may not touch this class's fields while this constructor runs. Its loop
+            // starts again after a critical error has ended it.
             ManualResetEvent ready = new ManualResetEvent(false);
-            Form form = null;
+            Control control = null;
             Thread thread = new Thread(delegate()
             {
-                form = new Form();
-                IntPtr handle = form.Handle;
+                control = new Control();
+                IntPtr handle = control.Handle;
                 ready.Set();
-                Application.Run();
+                while (true)
+                    Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             ready.WaitOne();
-            invoker = form;
+            invoker = control;
             site = new VideoSite.VideoSite(SiteFolder, System.Configuration.ConfigurationManager.AppSettings["videoSiteAddress"]);
             site.Start();
         }
@@ -73,7 +75,7 @@ namespace YoutubeGrabber.Tests
         {
             Run(delegate
             {
-                if (FormsContainer.Instance != null)
+                if (FormsContainer.Instance != null && !FormsContainer.Instance.IsDisposed)
                     FormsContainer.Instance.Close();
             });
             if (!keepData)
@@ -105,9 +107,15 @@ namespace YoutubeGrabber.Tests
             return (T)Screen();
         }
 
+        /// <summary>
+        /// A private field of the object, declared by its class or a base class.
+        /// </summary>
         public static T Get<T>(object owner, string field)
         {
-            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            Type type = owner.GetType();
+            while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+                type = type.BaseType;
+            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         public static string Text(object owner, string field)
@@ -143,7 +151,7 @@ namespace YoutubeGrabber.Tests
         public static Form WaitForDialog()
         {
             Form dialog = null;
-            WaitUntil(() => (dialog = Run(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != FormsContainer.Instance && f != invoker))) != null);
+            WaitUntil(() => (dialog = Run(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != FormsContainer.Instance))) != null);
             return dialog;
         }
 
