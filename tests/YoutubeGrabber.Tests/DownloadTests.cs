@@ -10,7 +10,8 @@ namespace YoutubeGrabber.Tests
     public class DownloadTests
     {
         /// <summary>
-        /// Types the folder, sets a file name, picks the format, and starts the download.
+        /// Types the folder, sets a file name, picks the format, and starts the download; gives the
+        /// Download screen, or null where the trial's choice comes first.
         /// </summary>
         internal static Download StartDownload(Start start, string folder, int formatIndex, int resolutionIndex = 0, string fileName = null, bool hd = false)
         {
@@ -32,7 +33,7 @@ namespace YoutubeGrabber.Tests
                 Ui.Get<CheckBox>(start, "checkBoxHd").Checked = hd;
             });
             Ui.Click(start, "startPicture");
-            return Ui.WaitForScreen<Download>();
+            return Ui.Screen() as Download;
         }
 
         internal static string NewFolder()

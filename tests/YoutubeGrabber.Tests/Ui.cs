@@ -28,6 +28,7 @@ namespace YoutubeGrabber.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(DataHome, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(DataHome, "config"));
             Directory.CreateDirectory(SiteFolder);
+            Directory.CreateDirectory(Path.Combine(DataHome, "config"));
             ClipExtractor.Business.Tools.ResourceDispatcher.Current.ResourceFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UI.resources");
             // The thread may not touch this class's fields while this constructor runs. Its loop
             // starts again after a critical error has ended it.
