@@ -51,14 +51,25 @@ namespace YoutubeGrabber.Tests
             site.Start();
         }
 
+        /// <summary>
+        /// Runs the function on the UI thread as its own loop would, without the test thread's
+        /// context, so that a culture it sets stays set.
+        /// </summary>
         public static T Run<T>(Func<T> function)
         {
-            return (T)invoker.Invoke(function);
+            using (ExecutionContext.SuppressFlow())
+            {
+                return (T)invoker.Invoke(function);
+            }
         }
 
         public static void Run(Action action)
         {
-            invoker.Invoke(action);
+            Run<object>(delegate
+            {
+                action();
+                return null;
+            });
         }
 
         /// <summary>
@@ -66,7 +77,10 @@ namespace YoutubeGrabber.Tests
         /// </summary>
         public static void Post(Action action)
         {
-            invoker.BeginInvoke(action);
+            using (ExecutionContext.SuppressFlow())
+            {
+                invoker.BeginInvoke(action);
+            }
         }
 
         /// <summary>
