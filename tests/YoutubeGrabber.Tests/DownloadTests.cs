@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -68,14 +69,15 @@ namespace YoutubeGrabber.Tests
             Ui.Open(url, true);
             Ui.Post(() => StartDownload(Ui.WaitForScreen<Start>(), folder, 1, hd: true));
 
+            // The finder asks from its own thread, so the popup is clicked on that thread.
             Form popup = Ui.WaitForDialog();
-            RadioButton[] choices = Ui.Run(() => Ui.Get<Panel>(popup, "panelRadio").Controls.Cast<RadioButton>().ToArray());
-            Assert.Equal(new[] { "1280 x 720 (HD)", "1920 x 1080 (Full HD)" }, Ui.Run(() => choices.Select(c => c.Text).ToArray()));
-            Ui.Run(delegate
+            RadioButton[] choices = (RadioButton[])popup.Invoke(new Func<RadioButton[]>(() => Ui.Get<Panel>(popup, "panelRadio").Controls.Cast<RadioButton>().ToArray()));
+            Assert.Equal(new[] { "1280 x 720 (HD)", "1920 x 1080 (Full HD)" }, choices.Select(c => c.Text));
+            popup.Invoke(new Action(delegate
             {
                 choices[1].Checked = true;
                 Ui.Get<Button>(popup, "buttonOk").PerformClick();
-            });
+            }));
 
             Ui.WaitForScreen<Complete>();
             Assert.Equal(File.ReadAllBytes(Path.Combine(Ui.SiteFolder, "clip2", "1080p.mp4")), File.ReadAllBytes(Path.Combine(folder, "HD clip.mp4")));

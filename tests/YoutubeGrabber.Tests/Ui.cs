@@ -57,10 +57,15 @@ namespace YoutubeGrabber.Tests
         /// </summary>
         public static T Run<T>(Func<T> function)
         {
+            if (!invoker.InvokeRequired)
+                return function();
+            IAsyncResult result;
             using (ExecutionContext.SuppressFlow())
             {
-                return (T)invoker.Invoke(function);
+                result = invoker.BeginInvoke(function);
             }
+            Assert.True(result.AsyncWaitHandle.WaitOne(60000), "The UI thread is blocked");
+            return (T)invoker.EndInvoke(result);
         }
 
         public static void Run(Action action)
@@ -161,27 +166,30 @@ namespace YoutubeGrabber.Tests
         }
 
         /// <summary>
-        /// Waits for a dialog of the UI thread (the main window aside) and gives it.
+        /// Waits for a dialog (the main window and the tray's balloon aside) and gives it.
         /// </summary>
         public static Form WaitForDialog()
         {
             Form dialog = null;
-            WaitUntil(() => (dialog = Run(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != FormsContainer.Instance))) != null);
+            WaitUntil(() => (dialog = Run(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != FormsContainer.Instance && !f.GetType().Name.Contains("Balloon")))) != null);
+            // A dialog is shown before its own loop runs; a click before that would be lost.
+            Thread.Sleep(300);
             return dialog;
         }
 
         /// <summary>
         /// Reads the open message box, answers it with the button of that text, and gives its message.
+        /// The box is answered on its own thread, which is a worker's where a worker asked.
         /// </summary>
         public static string AnswerMessage(string button = "OK")
         {
             Form box = WaitForDialog();
-            return Run(delegate
+            return (string)box.Invoke(new Func<string>(delegate
             {
                 string message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 ((Button[])box.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).First(b => b != null && b.Text.Replace("&", "") == button).PerformClick();
                 return message;
-            });
+            }));
         }
 
         public static void WaitUntil(Func<bool> condition, int seconds = 30)

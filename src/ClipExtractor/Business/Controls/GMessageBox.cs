@@ -1,11 +1,11 @@
-using System;
 using System.Configuration;
 using System.Windows.Forms;
 
 namespace ClipExtractor.Business.Controls
 {
     /// <summary>
-    /// The program's message boxes, shown on the UI thread whichever thread asks.
+    /// The program's message boxes, titled with the program's name; each is shown on the thread
+    /// that asks for it.
     /// </summary>
     public static class GMessageBox
     {
@@ -32,9 +32,6 @@ namespace ClipExtractor.Business.Controls
 
         private static DialogResult Show(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            Form owner = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-            if (owner != null && owner.InvokeRequired)
-                return (DialogResult)owner.Invoke(new Func<string, MessageBoxButtons, MessageBoxIcon, DialogResult>(Show), message, buttons, icon);
             return MessageBox.Show(message, ConfigurationManager.AppSettings["appName"], buttons, icon);
         }
     }
