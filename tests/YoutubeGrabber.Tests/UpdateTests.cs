@@ -32,9 +32,14 @@ namespace YoutubeGrabber.Tests
             Thread.Sleep(11000);
             Version current = typeof(Program).Assembly.GetName().Version;
             OfferVersion("ProjectName=\"YoutubeGrabber\" CurrentVersion=\"" + new Version(current.Major, current.Minor + 1) + "\"");
-            Ui.Open("", true);
+            // A failed find replaces the Start screen; the update found after that reaches the new
+            // one and the window stays open.
+            FormsContainer window = Ui.Open(System.Configuration.ConfigurationManager.AppSettings["videoSiteAddress"] + "/watch?v=nosuchclip", true);
+            DownloadTests.StartDownload(Ui.WaitForScreen<Start>(), DownloadTests.NewFolder(), 4);
+            Assert.Equal("Movie with specified url not found!", Ui.AnswerMessage());
             Start start = Ui.WaitForScreen<Start>();
             Ui.WaitUntil(() => Ui.Text(start, "linkLabelUpdates") == "Updates available", 20);
+            Assert.True(Ui.Run(() => window.Visible && !window.IsDisposed));
 
             Ui.Click(start, "linkLabelUpdates", true);
             Assert.Equal("Unable to launch Updater. Try re-installing the program.", Ui.AnswerMessage());

@@ -12,7 +12,8 @@ namespace ClipExtractor.Business.FormBase
         private Dictionary<string, Control> screens = new Dictionary<string, Control>();
 
         /// <summary>
-        /// Shows the control and keeps it under the key; a screen kept there before is disposed.
+        /// Shows the control and keeps it under the key; a screen kept there before is taken out of
+        /// the window but not disposed, so that handlers still pointing at it stay harmless.
         /// </summary>
         public void Add(string key, Control control)
         {
@@ -25,7 +26,6 @@ namespace ClipExtractor.Business.FormBase
             if (screens.TryGetValue(key, out kept) && kept != control)
             {
                 Controls.Remove(kept);
-                kept.Dispose();
             }
             screens[key] = control;
             control.Dock = DockStyle.Fill;
