@@ -103,10 +103,12 @@ namespace VideoSite
                 {
                     response.StatusCode = 404;
                 }
-            }
-            finally
-            {
                 response.Close();
+            }
+            catch (IOException)
+            {
+                // The client went away: only this request ends.
+                response.Abort();
             }
         }
 
