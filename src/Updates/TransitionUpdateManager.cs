@@ -18,7 +18,7 @@ namespace YoutubeGrabber.Updates
 
 
         /// <summary>
-        /// A setup path file next to the executable is copied into the local data folder, replacing
+        /// A setup path file next to the executable is moved into the local data folder, replacing
         /// a copy left there by a setup that failed to start.
         /// </summary>
         public bool IsThereANewSetup()
@@ -26,7 +26,11 @@ namespace YoutubeGrabber.Updates
             if (File.Exists(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME)))
             {
                 File.Copy(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME), ContainerPath, true);
-               
+                try
+                {
+                    File.Delete(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME));
+                }
+                catch { }
             }
             if (File.Exists(ContainerPath))
             { 

@@ -93,6 +93,7 @@ namespace YoutubeGrabber.Tests
             Assert.Equal(2, Buttons().Length);
             Assert.True(File.Exists(marker));
             Ui.WaitUntil(() => File.Exists(Path.Combine(app, "setup-ran.txt")));
+            Assert.False(File.Exists(Path.Combine(app, "NewSetupPath.txt")));
         }
     }
 }
