@@ -70,7 +70,8 @@ namespace YoutubeGrabber.Updates
             while ((line = reader.ReadLine()) != null)
             {
                 string[] paths = line.Split(';');
-                filesArray.Add(paths);
+                if (paths.Length > 1)
+                    filesArray.Add(paths);
             }
             reader.Close();
             try
