@@ -89,6 +89,7 @@ namespace YoutubeGrabber
             Process p = new Process();
             p.StartInfo = psi;
             p.Start();
+            p.Dispose();
             return true;
         }
 
@@ -111,7 +112,7 @@ namespace YoutubeGrabber
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("mailto:");
-            sb.Append("&subject=Get your FREE copy of " + ConfigurationManager.AppSettings["appName"] + " today at ");
+            sb.Append("?subject=Get your FREE copy of " + ConfigurationManager.AppSettings["appName"] + " today at ");
             sb.Append("&body=Install AllaVik and http://www.AllaVik.example");
             return sb.ToString();
         }
@@ -140,6 +141,7 @@ namespace YoutubeGrabber
                         Process p = new Process();
                         p.StartInfo = psi;
                         p.Start();
+                        p.Dispose();
                     }
                     catch
                     {
