@@ -102,7 +102,6 @@ namespace YoutubeGrabber
 
         public Start() : this("")
 		{
-            FormsContainer.Instance.UpdatesFound += new EventHandler(UpdatesFoundHandler);
 		}
 
         private void FormatChangedHandler(object sender, EventArgs e)
@@ -158,6 +157,7 @@ namespace YoutubeGrabber
                 GMessageBox.ShowExclamation(ex.Message);
 				SetFilePathInTextBox();
 			}
+			dialog.Dispose();
 		}
 
         private void Start_Load(object sender, System.EventArgs e)
