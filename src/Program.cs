@@ -85,8 +85,7 @@ namespace YoutubeGrabber
 		  /// </summary>
 		  public static void ThreadExceptionHandler(object sender, ThreadExceptionEventArgs e)
 		  {
-		    ErrorManager clipBoardManager = ErrorManager.Current;
-		    clipBoardManager.ExitApplicationHandler += new EventHandler(ExitHandler);			
+		    ErrorManager.Current.ExitApplicationHandler += new EventHandler(ExitHandler);			
 		    // Only NonCriticalException is reported as non-fatal; every other exception is passed
 		    // as critical.
 		    ErrorManager.Current.HandleError(e.Exception.StackTrace, e.Exception.Message, !(e.Exception is NonCriticalException));
