@@ -138,8 +138,6 @@ namespace YoutubeGrabber
 		{
 			FolderBrowserDialog dialog = new FolderBrowserDialog();
 
-			Format format = GetSelectedFormat();
-
 			dialog.SelectedPath = textBoxFolder.Text;
 
 			try
@@ -359,12 +357,12 @@ namespace YoutubeGrabber
             // list. The old indices are saved first. The format is restored before the resolution
             // so the resolution index applies to the list for the right format.
             int tmpFormatIndex = formatCombo.SelectedIndex;
-            int tmpHdIndex = comboBoxResolution.SelectedIndex;
+            int tmpResolutionIndex = comboBoxResolution.SelectedIndex;
             // This runs after ChangeLanguage so the format entries are rebuilt under the new UI
             // culture.
             PopulateFormats();
             formatCombo.SelectedIndex = tmpFormatIndex;
-            comboBoxResolution.SelectedIndex = tmpHdIndex;
+            comboBoxResolution.SelectedIndex = tmpResolutionIndex;
             SetBuildNumber();
         }
 
