@@ -74,15 +74,15 @@ namespace YoutubeGrabber
         /// </summary>
         private bool OpenMovieWithWM()
         {
-            string pfDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
-            pfDirectory += "\\Windows Media Player\\wmplayer.exe";
-            if (!System.IO.File.Exists(pfDirectory))
+            string wmPlayerPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
+            wmPlayerPath += "\\Windows Media Player\\wmplayer.exe";
+            if (!System.IO.File.Exists(wmPlayerPath))
             {
                 return false;
             }
 
             ProcessStartInfo psi = new ProcessStartInfo();
-            psi.FileName = pfDirectory;
+            psi.FileName = wmPlayerPath;
             // Quoted so a path with spaces reaches the player as one argument.
             psi.Arguments = "\"" + outputFile + "\"";
 
@@ -119,8 +119,7 @@ namespace YoutubeGrabber
 
         private void TellAFriendHandler(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            TafManager manager = new TafManager();
-            manager.OpenTafLink();
+            new TafManager().OpenTafLink();
         }
 
         private void openLink_LinkClicked(object sender, EventArgs e)

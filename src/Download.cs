@@ -417,8 +417,7 @@ namespace YoutubeGrabber
 
         private void TellAFriendHandler(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            TafManager tafManager = new TafManager();
-            tafManager.OpenTafLink();
+            new TafManager().OpenTafLink();
         }
 	}
 }
