@@ -73,13 +73,13 @@ namespace YoutubeGrabber
             }
 
             DateTime currentTime = DateTime.Now;
-            TimeSpan restTime = currentTime.Subtract(this.startTime);
+            TimeSpan elapsedTime = currentTime.Subtract(this.startTime);
 
-            long restTicksForOnePercent = restTime.Ticks / (long)e.ProgressPercentage;
-            long remainingTime = restTicksForOnePercent * (long)(100 - e.ProgressPercentage);
+            long elapsedTicksForOnePercent = elapsedTime.Ticks / e.ProgressPercentage;
+            long remainingTicks = elapsedTicksForOnePercent * (100 - e.ProgressPercentage);
 
-            TimeSpan remainingTimeInMinutes = new TimeSpan(remainingTime);
-            return ((int)remainingTimeInMinutes.TotalMinutes).ToString() + ":" + GetSeconds(remainingTimeInMinutes.Seconds) + " minutes";
+            TimeSpan remainingTime = new TimeSpan(remainingTicks);
+            return ((int)remainingTime.TotalMinutes).ToString() + ":" + GetSeconds(remainingTime.Seconds) + " minutes";
         }
 
         /// <summary>
