@@ -126,7 +126,7 @@ namespace YoutubeGrabber
                 CheckForUpdates();
         }
 
-        private void UpdatesBaloonClickHandler(object sender, EventArgs e)
+        private void UpdatesBalloonClickHandler(object sender, EventArgs e)
         {
             CheckForUpdates();
         }
@@ -162,7 +162,7 @@ namespace YoutubeGrabber
             this.notifyIconCE.ContextMenuStrip = this.contextMenuStrip;
             this.notifyIconCE.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIconCE.Icon")));
             this.notifyIconCE.Visible = true;
-            this.notifyIconCE.BalloonTipClicked += new System.EventHandler(this.UpdatesBaloonClickHandler);
+            this.notifyIconCE.BalloonTipClicked += new System.EventHandler(this.UpdatesBalloonClickHandler);
             this.notifyIconCE.MouseClick += new System.Windows.Forms.MouseEventHandler(this.NotifyIconClickHandler);
             // 
             // contextMenuStrip
