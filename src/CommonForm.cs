@@ -28,22 +28,22 @@ namespace YoutubeGrabber
             AddBackground();
             // The match is on the exact type, so a subclass of Label or Button is not moved unless
             // its own type is listed, as BlinkableLinkLabel is.
-            List<Type> exceptionTypeList = new List<Type>();
-            exceptionTypeList.Add(typeof(Label));
-            exceptionTypeList.Add(typeof(LinkLabel));
-            exceptionTypeList.Add(typeof(PictureBox));
-            exceptionTypeList.Add(typeof(GroupBox));
-            exceptionTypeList.Add(typeof(Button));
-            exceptionTypeList.Add(typeof(RadioButton));
-            exceptionTypeList.Add(typeof(CheckBox));
-            exceptionTypeList.Add(typeof(BlinkableLinkLabel));
+            List<Type> decoratedTypeList = new List<Type>();
+            decoratedTypeList.Add(typeof(Label));
+            decoratedTypeList.Add(typeof(LinkLabel));
+            decoratedTypeList.Add(typeof(PictureBox));
+            decoratedTypeList.Add(typeof(GroupBox));
+            decoratedTypeList.Add(typeof(Button));
+            decoratedTypeList.Add(typeof(RadioButton));
+            decoratedTypeList.Add(typeof(CheckBox));
+            decoratedTypeList.Add(typeof(BlinkableLinkLabel));
             // Controls are collected first because setting Parent removes them from
             // where.Controls, and changing that collection while enumerating it throws.
             List<Control> controlsToMove = new List<Control>();
             foreach (Control c in where.Controls)
             {
                 if (c == background) continue;
-                if (exceptionTypeList.Contains(c.GetType())) controlsToMove.Add(c);
+                if (decoratedTypeList.Contains(c.GetType())) controlsToMove.Add(c);
             }
             foreach (Control c in controlsToMove)
             {
