@@ -20,22 +20,21 @@ namespace YoutubeGrabber
         public static DefaultSettings GetDefaultSettings()
         {
             DataSet dsSettings = GetStructure();
-            string filePatht = ClipExtractor.Shared.Utilities.FileManager.GetFileInLocalDataFolder(System.Configuration.ConfigurationManager.AppSettings["appTypeCode"] + dsSettings.DataSetName + ".xml");
-            if (!File.Exists(filePatht))
+            string filePath = ClipExtractor.Shared.Utilities.FileManager.GetFileInLocalDataFolder(System.Configuration.ConfigurationManager.AppSettings["appTypeCode"] + dsSettings.DataSetName + ".xml");
+            if (!File.Exists(filePath))
                 return null;
             try
             {
-                dsSettings.ReadXml(ClipExtractor.Shared.Utilities.FileManager.GetFileInLocalDataFolder(System.Configuration.ConfigurationManager.AppSettings["appTypeCode"] + dsSettings.DataSetName + ".xml"), XmlReadMode.DiffGram);
+                dsSettings.ReadXml(filePath, XmlReadMode.DiffGram);
                 // Columns are read by position, so their order in GetStructure must match the
                 // constructor's argument order.
-                DefaultSettings newDefaultSettings = new DefaultSettings((int)dsSettings.Tables[0].Rows[0][0], (int)dsSettings.Tables[0].Rows[0][1], (string)dsSettings.Tables[0].Rows[0][2], (string)dsSettings.Tables[0].Rows[0][3]);
-                return newDefaultSettings;
+                return new DefaultSettings((int)dsSettings.Tables[0].Rows[0][0], (int)dsSettings.Tables[0].Rows[0][1], (string)dsSettings.Tables[0].Rows[0][2], (string)dsSettings.Tables[0].Rows[0][3]);
             }
             catch
             {
                 try
                 {
-                    File.Delete(filePatht);
+                    File.Delete(filePath);
                 }
                 catch { }
             }
