@@ -97,12 +97,12 @@ namespace YoutubeGrabber.Updates
         /// <returns>Returns true in case of success, otherwise returns false.</returns>
         public bool RunUpdater()
         {
-            string updaterFolderPath = UpdaterFolderPath;
-            if (string.IsNullOrEmpty(updaterFolderPath))
+            string updaterPath = UpdaterPath;
+            if (string.IsNullOrEmpty(updaterPath))
                 return false;
             try
             {                
-                System.Diagnostics.Process.Start(updaterFolderPath);
+                System.Diagnostics.Process.Start(updaterPath);
             }
             catch
             {
@@ -116,7 +116,7 @@ namespace YoutubeGrabber.Updates
         /// Joins InstallationPath and ExecutableName with no separator, so InstallationPath must
         /// end in a backslash. Returns "" when no entry exists.
         /// </summary>
-        private string UpdaterFolderPath
+        private string UpdaterPath
         {
             get
             {
