@@ -25,6 +25,8 @@ namespace YoutubeGrabber.Tests
                     Ui.Get<TextBox>(box, "textBoxText").Text = fileName;
                     Ui.Get<Button>(box, "buttonOk").PerformClick();
                 });
+                // The screen takes the name only once the dialog's own loop has ended.
+                Ui.WaitUntil(() => Ui.Get<string>(start, "destinationFileName") == fileName);
             }
             Ui.Run(delegate
             {
